@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ObjDrawGizmo : MonoBehaviour {
+	
+	/// <summary>
+	/// Draws nothing. The class has no other behaviour.
+	/// </summary>
+	void OnDrawGizmos () {
+	}
+}
