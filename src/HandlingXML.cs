@@ -24,7 +24,8 @@ public class HandlingXML
 		
 		if (
 			Application.platform == RuntimePlatform.OSXEditor ||
-			Application.platform == RuntimePlatform.OSXPlayer
+			Application.platform == RuntimePlatform.OSXPlayer ||
+			Application.platform == RuntimePlatform.LinuxPlayer
 		) {
 			rootpath = filePath;
 		}
@@ -62,7 +63,8 @@ public class HandlingXML
 		
 		if (
 			Application.platform == RuntimePlatform.OSXEditor ||
-			Application.platform == RuntimePlatform.OSXPlayer
+			Application.platform == RuntimePlatform.OSXPlayer ||
+			Application.platform == RuntimePlatform.LinuxPlayer
 		) {
 			rootpath = filePath;
 		}
@@ -86,7 +88,8 @@ public class HandlingXML
 		
 		if (
 			Application.platform == RuntimePlatform.OSXEditor ||
-			Application.platform == RuntimePlatform.OSXPlayer
+			Application.platform == RuntimePlatform.OSXPlayer ||
+			Application.platform == RuntimePlatform.LinuxPlayer
 		) {
 			rootpath = filePath;
 		}

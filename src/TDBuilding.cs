@@ -280,6 +280,7 @@ public class TDBuilding : MonoBehaviour
 		cTime = Time.time;
 
 		_upgradeLevel++;
+		building.amountOfResource = building.amountOfResourceUpgrade;
 		tempBool = true;
 		IsUpgrading = true;
 	}

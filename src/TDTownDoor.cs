@@ -15,13 +15,13 @@ public class TDTownDoor : MonoBehaviour
 		if(trigger.tag == "Creep")
 		{
 			TDCreep creep = trigger.GetComponent<TDCreep>();
-			if(creep.mobType == TDCreep.MobType.Normal)
+			if(creep.mobType == DataStorage.MobType.Mob)
 			{
 				iTween.ShakeRotation(door.gameObject, iTween.Hash("amount", new Vector3(10,3,3), "time", 0.5f, "easetype", iTween.EaseType.easeInBounce));
 			}
 			else
 			{
-				// Non-Normal creeps shake the door twice as hard.
+				// Boss creeps shake the door twice as hard.
 				iTween.ShakeRotation(door.gameObject, iTween.Hash("amount", new Vector3(20,6,6), "time", 0.5f, "easetype", iTween.EaseType.easeInBounce));
 			}
 			creep.MakeDamage();

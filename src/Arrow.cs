@@ -1,0 +1,6 @@
+/// <summary>
+/// ArrowTower's projectile.
+/// </summary>
+public class Arrow : Ammo
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// FlameTower's projectile.
+/// </summary>
+public class FireBall : Ammo
+{
+}

@@ -1,0 +1,5 @@
+public class NumberRange
+{
+	public int min;
+	public int max;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// AirTower's projectile.
+/// </summary>
+public class Rocket : Ammo
+{
+}

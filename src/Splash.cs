@@ -1,0 +1,6 @@
+/// <summary>
+/// WaterTower's projectile.
+/// </summary>
+public class Splash : Ammo
+{
+}

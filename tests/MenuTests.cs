@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	const string Stars = "21000000000000000000";
+
+	static string Save(int topBastion) { return "topBastion=" + topBastion + "\nseason=0\nlevel=0\nlevelStars=" + Stars + "\n"; }
+
+	static GameObject Find(string name) { return Host.Objects.First(g => g.name == name); }
+
+	[Fact]
+	public void MenuOpensWithItsTextsAndCreatesTheSaveFile()
+	{
+		Play.Fresh();
+		Play.Wait(0.3f);
+		Assert.DoesNotContain("Story", Play.Look());
+		Play.Wait(1.2f);
+		string screen = Play.Look();
+		foreach (string text in new[] { "Story", "Survival", "Help", "Quit", "btnSound" }) Assert.Contains(text, screen);
+		Assert.True(Find("title").activeSelf);
+		Assert.Equal("topBastion=1\nseason=0\nlevel=0\nlevelStars=00000000000000000000\n", Play.SaveFile);
+	}
+
+	[Fact]
+	public void SavedProgressIsReadOnLaterStarts()
+	{
+		Play.Fresh("0_main_menu", Save(3));
+		Play.Wait(1.5f);
+		Assert.Equal(3, DataManager.Instance.TopBastion);
+		Assert.Equal(Stars, DataManager.Instance.LevelStars);
+	}
+
+	[Fact]
+	public void SoundButtonTogglesTheVolumeOfTaggedSources()
+	{
+		Play.Fresh();
+		Play.Wait(1.5f);
+		Play.Click("btnSound");
+		Assert.Equal(0f, DataManager.Instance.VolumeMobile);
+		Assert.Equal(0f, Find("music").GetComponent<AudioSource>().volume);
+		Assert.Equal("sound_mute", Find("btnSound").GetComponent<SpriteRenderer>().sprite.name);
+		Play.Click("btnSound");
+		Assert.Equal(1f, Find("music").GetComponent<AudioSource>().volume);
+		Assert.Equal("sound_loud", Find("btnSound").GetComponent<SpriteRenderer>().sprite.name);
+	}
+
+	[Fact]
+	public void HelpShowsTheTowersAndBackReturnsToTheMainPanel()
+	{
+		Play.Fresh();
+		Play.Wait(1.5f);
+		Play.Click("btnHelp");
+		Play.Wait(1f);
+		string help = Play.Look();
+		Assert.Contains(Messages.Instance.ingame_SIGE_TOWER_DESCRIPTION.Split(' ')[0], help);
+		Assert.Contains(Messages.Instance.msg_BTN_LEVEL_DESCRIPTION.Split(' ')[0], help);
+		Assert.DoesNotContain("btnStory", help);
+		Play.Click("btnBack");
+		Play.Wait(1f);
+		Assert.Contains("btnStory", Play.Look());
+		Assert.False(Find("help").activeSelf);
+		Assert.True(Find("title").activeSelf);
+	}
+
+	[Fact]
+	public void LevelSelectUnlocksUpToTopBastionAndShowsStars()
+	{
+		Play.Fresh("0_main_menu", Save(3));
+		Play.Wait(1.5f);
+		Play.Click("btnStory");
+		Play.Wait(1f);
+		string clickable = Play.Look().Split('\n').Last(l => l.StartsWith("clickable"));
+		Assert.Contains("btn_level_3", clickable);
+		Assert.DoesNotContain("btn_level_4", clickable);
+		string StarSprite(int level, int star) { return Find("btn_level_" + level).transform.GetChild(star + 1).GetComponent<SpriteRenderer>().sprite.name; }
+		Assert.Equal("star_on", StarSprite(1, 1));
+		Assert.Equal("star_off", StarSprite(1, 2));
+		Assert.Equal("star_on", StarSprite(2, 0));
+		Assert.Equal(0f, Find("btn_level_4").transform.GetChild(1).GetComponent<SpriteRenderer>().color.a);
+	}
+
+	[Fact]
+	public void LevelButtonFadesThenLoadsTheStoryAtThatBastion()
+	{
+		Play.Fresh("0_main_menu", Save(3));
+		Play.Wait(1.5f);
+		Play.Click("btnStory");
+		Play.Wait(1f);
+		Play.Click("btn_level_2");
+		Play.Wait(0.5f);
+		Assert.True(FadeScreen.Instance.IsFading);
+		Assert.Equal("0_main_menu", Application.loadedLevelName);
+		Play.Wait(0.6f);
+		Assert.Equal("1_story", Application.loadedLevelName);
+		Assert.Equal(2, DataManager.Instance.Bastion);
+	}
+
+	[Fact]
+	public void SurvivalIsLockedUntilTheStoryIsDone()
+	{
+		Play.Fresh();
+		Play.Wait(1.5f);
+		Play.Click("btnSurvival");
+		Play.Wait(0.5f);
+		Assert.Contains(Messages.Instance.msg_SURVIVAL_EXCEPTION.Split(' ')[0], Play.Look());
+		Play.Wait(3f);
+		Assert.False(Find("msgWin").activeSelf);
+		Assert.Equal("0_main_menu", Application.loadedLevelName);
+
+		Play.Fresh("0_main_menu", Save(21));
+		Play.Wait(1.5f);
+		Play.Click("btnSurvival");
+		Play.Wait(1.1f);
+		Assert.Equal("2_survival", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void QuitFadesThenEndsTheProgram()
+	{
+		Play.Fresh();
+		Play.Wait(1.5f);
+		Play.Click("btnQuit");
+		Play.Wait(0.5f);
+		Assert.False(Host.QuitRequested);
+		Play.Wait(0.6f);
+		Assert.True(Host.QuitRequested);
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in and the game's singletons are static: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the player as a user would, from a fresh process state and an empty save folder.</summary>
+public static class Play
+{
+	/// <summary>Starts the player at a scene with new singletons; a save file's lines may be given.</summary>
+	public static void Fresh(string scene = "0_main_menu", string settings = null)
+	{
+		foreach (Type t in new[] { typeof(DataManager), typeof(DataStorage), typeof(SoundStorage) })
+			t.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		string config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "td-tests-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+		if (settings != null) File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "settings"), settings);
+		Player.Start(scene);
+	}
+
+	public static string SaveFile
+	{
+		get { return File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "settings")); }
+	}
+
+	public static void Wait(float seconds) { Player.Wait(seconds); }
+
+	public static void Click(string name) { Assert.True(Player.Click(name), "nothing clickable named " + name); }
+
+	public static string Look() { return Player.Look(); }
+}
