@@ -131,6 +131,7 @@ public class HandlingXML
 	public static ArrayList ReadFromXML(string path) {
 		path = path.Replace( "\\", "/" );
 		string rootpath = "file:///" + path;
+		if (Application.platform == RuntimePlatform.LinuxPlayer) rootpath = path;
 		
 		ArrayList output = new ArrayList();
 		XmlTextReader reader = new XmlTextReader( rootpath );
