@@ -234,11 +234,11 @@ public class UtilityTests
 					{
 						HttpListenerContext c = http.GetContext();
 						string body = new StreamReader(c.Request.InputStream).ReadToEnd();
+						Served.Set();
 						byte[] reply = Encoding.UTF8.GetBytes(c.Request.HttpMethod + " " + c.Request.Url.Query + " " + body);
 						c.Response.StatusCode = c.Request.Url.AbsolutePath == "/missing" ? 404 : 200;
 						c.Response.OutputStream.Write(reply, 0, reply.Length);
 						c.Response.Close();
-						Served.Set();
 					}
 				}
 				catch (Exception) { }

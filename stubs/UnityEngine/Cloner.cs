@@ -1,5 +1,6 @@
 // Stand-in for Unity's Object.Instantiate: copies a GameObject hierarchy with every component's
-// fields, pointing references inside the copied hierarchy at their copies (see ENGINE.md).
+// fields (but events and [NonSerialized] ones), pointing references inside the copied hierarchy
+// at their copies (see ENGINE.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -80,7 +81,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}

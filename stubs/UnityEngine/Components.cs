@@ -161,7 +161,7 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		[System.NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
 
 		public AnimationState this[string name]
