@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 
 	public class BoxCollider : Collider
@@ -19,27 +18,19 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour { }
 
-	public class BoxCollider2D : Collider2D
-	{
-		public Vector2 size = Vector2.one;
-		public Vector2 center = Vector2.zero;
-	}
+	public class BoxCollider2D : Collider2D { }
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool useGravity;
-		public bool isKinematic;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			if (mode == ForceMode.Impulse) velocity += force / mass;
-			else if (mode == ForceMode.VelocityChange) velocity += force;
-			else if (mode == ForceMode.Acceleration) velocity += force * Time.deltaTime;
-			else velocity += force / mass * Time.deltaTime;
+			// A mass of 1: an impulse or a velocity change adds the force, the others a frame's worth of it.
+			velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force : force * Time.deltaTime;
 		}
 	}
 
@@ -68,7 +59,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material _material;
 		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -83,8 +73,6 @@ namespace UnityEngine
 	{
 		public string text = string.Empty;
 		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1f;
 	}
 
 	public class GUITexture : Behaviour
@@ -96,11 +84,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f;
-		public bool orthographic;
-		public float fieldOfView = 60f;
-		public Color backgroundColor = Color.black;
-
 		public static Camera main
 		{
 			get
@@ -109,17 +92,11 @@ namespace UnityEngine
 				return go == null ? null : go.GetComponent<Camera>();
 			}
 		}
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			return new Ray(transform.position, transform.forward);
-		}
 	}
 
 	public struct Ray
 	{
 		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 	}
 
 	public struct RaycastHit
@@ -138,7 +115,6 @@ namespace UnityEngine
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
-		public void Emit(int count) { }
 	}
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
@@ -160,7 +136,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		[System.NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
 
@@ -196,7 +171,6 @@ namespace UnityEngine
 		public void Stop() { playing = null; }
 
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing == name; }
 	}
 
 	public class Animator : Behaviour { }
@@ -219,17 +193,11 @@ namespace UnityEngine
 
 		public void Play() { playing = true; startedAt = Time.time; }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip c) { }
 
 		public bool isPlaying
 		{
 			get { return playing && clip != null && (loop || Time.time < startedAt + clip.length); }
 		}
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
 	}
 
 	public class TextAsset : Object

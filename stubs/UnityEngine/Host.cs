@@ -21,7 +21,6 @@ namespace UnityEngine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal string methodName;
 		internal bool done;
 		float resumeAt = -1;
 		WWW waitWWW;
@@ -31,11 +30,7 @@ namespace UnityEngine
 		{
 			this.owner = owner;
 			stack.Push(routine);
-			Root = routine;
 		}
-
-		internal IEnumerator Root { get; }
-
 		internal bool Ready
 		{
 			get
@@ -131,7 +126,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToList()) if (!go.destroyed) DestroyNow(go);
 			objects.Clear(); invokes.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
 			pendingLevel = null; QuitRequested = false;
-			Time.time = 0; Time.timeSinceLevelLoad = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = 0; Time.timeSinceLevelLoad = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			Physics.Reset();
 		}
 
@@ -143,12 +138,9 @@ namespace UnityEngine
 
 		public static void Frame(float realStep)
 		{
-			Time.unscaledDeltaTime = realStep;
-			Time.realtimeSinceStartup += realStep;
 			Time.deltaTime = realStep * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			Time.frameCount++;
 
 			List<MonoBehaviour> live = LiveBehaviours();
 			foreach (MonoBehaviour mb in live)

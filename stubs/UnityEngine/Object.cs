@@ -105,7 +105,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -118,7 +117,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
@@ -152,8 +150,6 @@ namespace UnityEngine
 		internal bool starting;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) return null;
@@ -177,24 +173,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Host.FindMethod(GetType(), methodName, value == null ? 0 : 1);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
-			if (co != null) co.methodName = methodName;
-			return co;
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine co in coroutines) if (co.methodName == methodName) co.done = true;
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in coroutines) if (co.Root == routine) co.done = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in coroutines) co.done = true;
+			return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
 		}
 
 		public void Invoke(string methodName, float time)
@@ -216,13 +195,6 @@ namespace UnityEngine
 		{
 			Host.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName);
 		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Host.invokes.Any(i => i.target == (object)this && i.method == methodName);
-		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -323,18 +295,6 @@ namespace UnityEngine
 			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T own = GetComponent<T>();
-			if (own != null && activeInHierarchy) return own;
-			foreach (Transform child in _transform)
-			{
-				T c = child.gameObject.GetComponentInChildren<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> all = new List<T>(GetComponents<T>());
@@ -350,8 +310,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -380,8 +338,6 @@ namespace UnityEngine
 			return Live().FirstOrDefault(g => g.tag == tag);
 		}
 
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Live().Where(g => g.tag == tag).ToArray();
@@ -392,12 +348,4 @@ namespace UnityEngine
 	{
 		public AddComponentMenu(string menuName) { }
 	}
-
-	public sealed class SerializeField : Attribute { }
-	public sealed class HideInInspector : Attribute { }
-	public sealed class RequireComponent : Attribute
-	{
-		public RequireComponent(Type type) { }
-	}
-	public sealed class ExecuteInEditMode : Attribute { }
 }

@@ -13,11 +13,8 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float timeSinceLevelLoad;
-		public static float realtimeSinceStartup;
 		public static float timeScale = 1f;
-		public static int frameCount;
 	}
 
 	public static class Screen
@@ -56,8 +53,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Host.pendingLevel = name; }
 
 		public static void Quit() { Host.QuitRequested = true; }
-
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
 
 	public static class Resources
@@ -147,12 +142,6 @@ namespace UnityEngine
 			return hits.ToArray();
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance = float.PositiveInfinity, int layerMask = -1)
-		{
-			hit = new RaycastHit();
-			return false;
-		}
-
 		/// <summary>Moves rigidbodies and sends OnTriggerEnter to a trigger when another collider starts to overlap it.</summary>
 		internal static void Step()
 		{
@@ -160,7 +149,7 @@ namespace UnityEngine
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
 				Rigidbody rb = go.GetComponent<Rigidbody>();
-				if (rb != null && !rb.isKinematic)
+				if (rb != null)
 				{
 					if (rb.useGravity) rb.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
 					go.transform.position += rb.velocity * Time.deltaTime;
@@ -196,7 +185,6 @@ namespace UnityEngine
 		public static void LogException(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void Break() { }
 	}
 
@@ -206,17 +194,10 @@ namespace UnityEngine
 		public static void DrawWireSphere(Vector3 center, float radius) { }
 		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawIcon(Vector3 center, string name) { }
 	}
 
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-
-	public class GUIStyle
-	{
-		public int fontSize;
-	}
 
 	public static class GUI
 	{
@@ -224,8 +205,6 @@ namespace UnityEngine
 		public static int depth;
 
 		public static void Box(Rect position, string text) { Host.guiDrawing.Add(text); }
-		public static void Box(Rect position, string text, GUIStyle style) { Host.guiDrawing.Add(text); }
-		public static void Label(Rect position, string text) { Host.guiDrawing.Add(text); }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
 	}
