@@ -224,13 +224,6 @@ public static class LevelScene
 
 	// ---- The 2D UI ----
 
-	static Button2D Btn(string name, Transform parent, float x, float y, string caption, Button2D.Tags tag = Button2D.Tags.Story)
-	{
-		Button2D b = Button<Button2D>(name, parent, x, y, caption);
-		b.Tag = tag;
-		return b;
-	}
-
 	static void Text(string name, Transform parent, float x, float y, string text)
 	{
 		Add<TextMesh>(name, parent, x, y).text = text;
@@ -273,14 +266,14 @@ public static class LevelScene
 
 		SUIAdvance adv = root.advanceRef = Panel<SUIAdvance>("advance", ui, -4.6f, 1.2f, 100, 100);
 		adv.rootRef = root;
-		adv.btnAdvance = Btn("btnAdvance", next.transform, 3.5f, 0, "Advance");
+		adv.btnAdvance = Button("btnAdvance", next.transform, 3.5f, 0, caption: "Advance");
 		SUIAdvancePanel ap = adv.panelRef = Panel<SUIAdvancePanel>("advancePanel", next.transform, 3, 0, 300, 220);
 		ap.parentRef = adv;
 		ap.txtTitle = Label("title", ap.transform, 0, 0.8f);
 		ap.txtGold = Field("gold", "Gold", ap.transform, 0.5f, 0.4f);
 		ap.txtRock = Field("rock", "Rock", ap.transform, 0.5f, 0);
 		ap.txtWood = Field("wood", "Wood", ap.transform, 0.5f, -0.4f);
-		ap.btnNextLevel = Btn("btnNextLevel", ap.transform, 0, -0.9f, "Next level");
+		ap.btnNextLevel = Button("btnNextLevel", ap.transform, 0, -0.9f, caption: "Next level");
 
 		SUILivesWaves lw = root.livesWavesRef = Panel<SUILivesWaves>("livesWaves", ui, -4.2f, 2.6f, 200, 100);
 		lw.rootRef = root;
@@ -289,9 +282,9 @@ public static class LevelScene
 
 		SUIMenu menu = root.menuRef = Panel<SUIMenu>("menu", ui, -4.4f, -2.4f, 200, 240);
 		menu.rootRef = root;
-		menu.btnPause = Btn("menu_pause", menu.transform, 0, 0.8f, "Pause");
-		menu.btnSpeedUp = Btn("menu_speed", menu.transform, 0, 0, "Speed");
-		menu.btnQuit = Btn("menu_quit", menu.transform, 0, -0.8f, "Quit");
+		menu.btnPause = Button("menu_pause", menu.transform, 0, 0.8f, caption: "Pause");
+		menu.btnSpeedUp = Button("menu_speed", menu.transform, 0, 0, caption: "Speed");
+		menu.btnQuit = Button("menu_quit", menu.transform, 0, -0.8f, caption: "Quit");
 
 		SUITowers bar = root.towersRef = Panel<SUITowers>("towers", ui, 0, -3.1f, 1000, 120);
 		bar.rootRef = root;
@@ -328,45 +321,45 @@ public static class LevelScene
 		info.txtDestroyGold = Label("destroyGold", info.transform, -0.6f, -0.4f);
 		info.txtDestroyRock = Label("destroyRock", info.transform, 0, -0.4f);
 		info.txtDestroyWood = Label("destroyWood", info.transform, 0.6f, -0.4f);
-		info.btnUpgrade = Btn("info_upgrade", info.transform, 0, -1, "Upgrade");
-		info.btnDestroy = Btn("info_destroy", info.transform, 0, -1.6f, "Destroy");
-		info.btnClose = Btn("info_close", info.transform, 0, -2.2f, "Close");
+		info.btnUpgrade = Button("info_upgrade", info.transform, 0, -1, caption: "Upgrade");
+		info.btnDestroy = Button("info_destroy", info.transform, 0, -1.6f, caption: "Destroy");
+		info.btnClose = Button("info_close", info.transform, 0, -2.2f, caption: "Close");
 
 		SUIWorkshop ws = root.workshopRef = Panel<SUIWorkshop>("workshopPanel", ui, 3.7f, 0, 300, 600);
 		ws.rootRef = root;
 		ws.txtTitle = Label("title", ws.transform, 0, 2.6f);
 		ws.txtDescription = Label("description", ws.transform, 0, 2.1f);
 		ws.selectBg = SpriteObj("selected", ws.transform, 0, 1.2f);
-		ws.btnGold = Btn("shop_gold", ws.transform, -0.8f, 1.2f, "Town hall");
-		ws.btnRock = Btn("shop_rock", ws.transform, -0.8f, 0.6f, "Stone mine");
-		ws.btnWood = Btn("shop_wood", ws.transform, -0.8f, 0, "Lumber mill");
+		ws.btnGold = Button("shop_gold", ws.transform, -0.8f, 1.2f, caption: "Town hall");
+		ws.btnRock = Button("shop_rock", ws.transform, -0.8f, 0.6f, caption: "Stone mine");
+		ws.btnWood = Button("shop_wood", ws.transform, -0.8f, 0, caption: "Lumber mill");
 		ws.txtGold = Label("yieldGold", ws.transform, 0.8f, 1.2f);
 		ws.txtRock = Label("yieldRock", ws.transform, 0.8f, 0.6f);
 		ws.txtWood = Label("yieldWood", ws.transform, 0.8f, 0);
-		ws.btnClose = Btn("shop_close", ws.transform, 0, -2.6f, "Close");
+		ws.btnClose = Button("shop_close", ws.transform, 0, -2.6f, caption: "Close");
 		SUIWorkshopUpgrade up = ws.upgradeRef = Add<SUIWorkshopUpgrade>("upgrade", ws.transform, 0, -1.2f);
 		up.workshopRef = ws;
 		up.txtCosts = Label("costs", up.transform, 0, 0.5f);
 		up.txtGold = Field("gold", "Gold", up.transform, -0.3f, 0.2f);
 		up.txtRock = Field("rock", "Rock", up.transform, -0.3f, -0.1f);
 		up.txtWood = Field("wood", "Wood", up.transform, -0.3f, -0.4f);
-		up.btnUpgrade = Btn("shop_upgrade", up.transform, 0, -0.8f, "Upgrade");
+		up.btnUpgrade = Button("shop_upgrade", up.transform, 0, -0.8f, caption: "Upgrade");
 
 		SUIWinner win = root.winnerRef = Panel<SUIWinner>("winner", ui, 0, 0, 600, 400);
 		win.rootRef = root;
 		Text("title", win.transform, 0, 1.5f, "Level complete!");
 		win.stars = Stars(win.transform);
 		win.starSprites = new[] { Sprite("star_off"), Sprite("star_on") };
-		win.btnOk = Btn("btnNext", win.transform, -1.6f, -1.2f, "Next level", Button2D.Tags.Next);
-		win.btnReplay = Btn("btnReplay", win.transform, 0, -1.2f, "Replay", Button2D.Tags.Refresh);
-		win.btnQuit = Btn("btnQuit", win.transform, 1.6f, -1.2f, "Quit", Button2D.Tags.Quit);
+		win.btnOk = Button("btnNext", win.transform, -1.6f, -1.2f, Button2D.Tags.Next, "Next level");
+		win.btnReplay = Button("btnReplay", win.transform, 0, -1.2f, Button2D.Tags.Refresh, "Replay");
+		win.btnQuit = Button("btnQuit", win.transform, 1.6f, -1.2f, Button2D.Tags.Quit, "Quit");
 
 		SUILosser lose = root.losserRef = Panel<SUILosser>("losser", ui, 0, 0, 600, 400);
 		lose.rootRef = root;
 		Text("title", lose.transform, 0, 1.5f, "Defeat! The town has fallen.");
 		lose.txtScore = new[] { Label("score", lose.transform, 0, 0.5f) };
-		lose.btnReplay = Btn("defeat_replay", lose.transform, -1, -1.2f, "Replay");
-		lose.btnQuit = Btn("defeat_quit", lose.transform, 1, -1.2f, "Quit");
+		lose.btnReplay = Button("defeat_replay", lose.transform, -1, -1.2f, caption: "Replay");
+		lose.btnQuit = Button("defeat_quit", lose.transform, 1, -1.2f, caption: "Quit");
 
 		SUIVictory vic = root.victoryRef = Panel<SUIVictory>("victory", ui, 0, 0, 600, 400);
 		vic.rootRef = root;
@@ -374,13 +367,13 @@ public static class LevelScene
 		vic.txt = Label("txt", vic.transform, 0, 0.2f);
 		vic.stars = Stars(vic.transform);
 		vic.starSprites = new[] { Sprite("star_off"), Sprite("star_on") };
-		vic.btnReplay = Btn("btnReplay", vic.transform, -1, -1.2f, "Replay", Button2D.Tags.Refresh);
-		vic.btnQuit = Btn("btnQuit", vic.transform, 1, -1.2f, "Quit", Button2D.Tags.Quit);
+		vic.btnReplay = Button("btnReplay", vic.transform, -1, -1.2f, Button2D.Tags.Refresh, "Replay");
+		vic.btnQuit = Button("btnQuit", vic.transform, 1, -1.2f, Button2D.Tags.Quit, "Quit");
 
 		SUITutorial tut = root.tutorialRef = Panel<SUITutorial>("tutorial", ui, -2.4f, -1.6f, 500, 150);
 		tut.rootRef = root;
 		tut.txt = Label("txt", tut.transform, 0, 0.2f);
-		tut.btnArrow = Btn("btnTutorial", tut.transform, 2, -0.4f, "Next");
+		tut.btnArrow = Button("btnTutorial", tut.transform, 2, -0.4f, caption: "Next");
 
 		SUIInfoBastion banner = root.infoBastionRef = Panel<SUIInfoBastion>("infoBastion", ui, 0, 1.5f, 400, 100);
 		banner.txt = Label("txt", banner.transform, 0, 0);

@@ -48,7 +48,7 @@ public static class Player
 		GameObject go = targets.FirstOrDefault(g => g.name == name) ?? targets.FirstOrDefault(g => g.name.StartsWith(name));
 		if (go == null) return false;
 		go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
-		if (!go.destroyed()) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		if (go != null) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		return true;
 	}
 
@@ -66,8 +66,6 @@ public static class Player
 		sb.AppendLine("clickable: " + string.Join(", ", ClickTargets().Select(g => g.name)));
 		return sb.ToString();
 	}
-
-	static bool destroyed(this GameObject go) { return go == null; }
 
 	public static int Main(string[] args)
 	{

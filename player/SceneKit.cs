@@ -62,9 +62,9 @@ public static class SceneKit
 		return btn;
 	}
 
-	public static Button2D Button(string name, Transform parent, float x, float y, Button2D.Tags tag = Button2D.Tags.Story)
+	public static Button2D Button(string name, Transform parent, float x, float y, Button2D.Tags tag = Button2D.Tags.Story, string caption = "")
 	{
-		Button2D btn = Button<Button2D>(name, parent, x, y);
+		Button2D btn = Button<Button2D>(name, parent, x, y, caption);
 		btn.Tag = tag;
 		return btn;
 	}

@@ -53,7 +53,7 @@ public class UtilityTests
 			Assert.Matches(@"^GET \?id=3&r=\d+ $", Load(get, srv).content);
 			WWWForm form = new WWWForm();
 			form.AddField("name", "ann");
-			form.AddField("score", 7);
+			form.AddField("score", "7");
 			HTTPLoader.HTTPResult post = Load(new HTTPLoader(srv.Url + "save", form), srv);
 			Assert.Matches(@"^POST \?r=\d+ name=ann&score=7$", post.content);
 			Assert.Equal("", post.error);

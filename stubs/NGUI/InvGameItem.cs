@@ -23,8 +23,6 @@ public class InvGameItem
 		mBaseItem = baseItem;
 	}
 
-	public int baseItemID { get { return mBaseItemID; } }
-
 	/// <summary>The base item given at creation, else the one its ID names.</summary>
 	public InvBaseItem baseItem
 	{

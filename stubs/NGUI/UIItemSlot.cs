@@ -7,10 +7,8 @@ public abstract class UIItemSlot : MonoBehaviour
 	/// <summary>Shows the observed item's name (empty when the slot is empty).</summary>
 	public TextMesh label;
 
-	static InvGameItem mDraggedItem;
-
 	/// <summary>The item the cursor holds, shared by every slot.</summary>
-	public static InvGameItem draggedItem { get { return mDraggedItem; } }
+	static InvGameItem mDraggedItem;
 
 	protected abstract InvGameItem observedItem { get; }
 

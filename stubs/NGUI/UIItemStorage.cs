@@ -9,8 +9,6 @@ public class UIItemStorage : MonoBehaviour
 
 	List<InvGameItem> mItems = new List<InvGameItem>();
 
-	public List<InvGameItem> items { get { return mItems; } }
-
 	public InvGameItem GetItem(int slot)
 	{
 		return slot >= 0 && slot < mItems.Count ? mItems[slot] : null;

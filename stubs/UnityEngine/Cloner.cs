@@ -13,13 +13,8 @@ namespace UnityEngine
 	{
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				Object copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-				return copy;
-			}
+			GameObject source = original == null ? null : original as GameObject ?? (original as Component)?.gameObject;
+			if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
 
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			List<GameObject> sources = new List<GameObject>();

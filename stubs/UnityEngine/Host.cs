@@ -81,7 +81,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
-		internal static readonly List<KeyValuePair<float, Object>> delayedDestroy = new List<KeyValuePair<float, Object>>();
 		internal static bool building;
 		internal static string pendingLevel;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -98,8 +97,6 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
-
 		/// <summary>Builds a scene in place of the current one, as Application.LoadLevel does at the end of a frame.</summary>
 		public static void LoadScene(string name)
 		{
@@ -108,7 +105,6 @@ namespace UnityEngine
 			if (!scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
 			foreach (GameObject go in objects.ToList())
 				if (!go.destroyed && go.transform.parent == null && !go.keep) DestroyNow(go);
-			invokes.RemoveAll(i => i.target.destroyed);
 			Application.loadedLevelName = name;
 			Time.timeSinceLevelLoad = 0;
 			int first = objects.Count;
@@ -124,7 +120,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToList()) if (!go.destroyed) DestroyNow(go);
-			objects.Clear(); invokes.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
+			objects.Clear(); invokes.Clear(); pendingDestroy.Clear();
 			pendingLevel = null; QuitRequested = false;
 			Time.time = 0; Time.timeSinceLevelLoad = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			Physics.Reset();
@@ -169,11 +165,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in LiveBehaviours()) if (mb.started && Runs(mb)) Call(mb, "OnGUI");
 			GuiDrawn = guiDrawing;
 
-			foreach (var d in delayedDestroy.Where(d => d.Key <= Time.time).ToList())
-			{
-				delayedDestroy.Remove(d);
-				pendingDestroy.Add(d.Value);
-			}
 			while (pendingDestroy.Count > 0)
 			{
 				Object o = pendingDestroy[0];

@@ -213,25 +213,20 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
 	}
 
 	/// <summary>A real HTTP request (HttpClient); done once the response has been read.</summary>
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
 		readonly Task task;
-		public string url { get; private set; }
 		public string text { get; private set; }
-		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			task = Fetch(form == null ? new HttpRequestMessage(HttpMethod.Get, url)
 				: new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.fields) });
 		}
@@ -242,8 +237,7 @@ namespace UnityEngine
 			{
 				using (HttpResponseMessage response = await client.SendAsync(request))
 				{
-					bytes = await response.Content.ReadAsByteArrayAsync();
-					text = System.Text.Encoding.UTF8.GetString(bytes);
+					text = await response.Content.ReadAsStringAsync();
 					if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}
@@ -255,7 +249,5 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public void Dispose() { }
 	}
 }
