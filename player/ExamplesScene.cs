@@ -29,6 +29,7 @@ public static class ExamplesScene
 		sword.AddComponent<TextMesh>().text = "(sword in hand)";
 		GameObject ball = Obj("ball", prefabs);
 		ball.AddComponent<MeshRenderer>();
+		ball.AddComponent<TextMesh>().text = "(ball)";
 		ball.AddComponent<Rigidbody>();
 
 		// One database, ID 0, each item's id16 its index: EquipRandomItem passes the index as the ID.

@@ -52,7 +52,7 @@ public static class Player
 		return true;
 	}
 
-	/// <summary>The screen: every active TextMesh and GUI box of the last frame, then what takes a click.</summary>
+	/// <summary>The screen: every active TextMesh (red or green marked), GUI box of the last frame and sprite the game set, then what takes a click.</summary>
 	public static string Look()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -60,9 +60,14 @@ public static class Player
 		{
 			TextMesh tm = go.GetComponent<TextMesh>();
 			if (tm != null && !string.IsNullOrEmpty(tm.text) && tm.color.a > 0.01f)
-				sb.AppendLine(tm.text.Replace("\n", " "));
+				sb.AppendLine(tm.text.Replace("\n", " ") + (tm.color == Color.red ? " (red)" : tm.color == Color.green ? " (green)" : ""));
 		}
 		foreach (string text in Host.GuiDrawn) sb.AppendLine(text);
+		// Sprites the game set: the scenes name each blank sprite after its object.
+		var shown = Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<SpriteRenderer>())
+			.Where(sr => sr != null && sr.sprite != null && sr.color.a > 0.01f && !sr.gameObject.name.StartsWith(sr.sprite.name));
+		foreach (var parent in shown.GroupBy(sr => sr.transform.parent ?? sr.transform))
+			sb.AppendLine(parent.Key.name + ": " + string.Join(" ", parent.Select(sr => sr.sprite.name)));
 		sb.AppendLine("clickable: " + string.Join(", ", ClickTargets().Select(g => g.name)));
 		return sb.ToString();
 	}
