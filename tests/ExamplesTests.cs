@@ -5,24 +5,15 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class ExamplesTests : IDisposable
+public class ExamplesTests : ConsoleWatch
 {
-	readonly TextWriter console = Console.Out;
+	static string Label(string slot) { return Play.Find(slot).transform.FindChild("label").GetComponent<TextMesh>().text; }
 
-	public void Dispose() { Console.SetOut(console); }
-
-	static GameObject Find(string name) { return Host.Objects.First(g => g.name == name); }
-
-	static string Label(string slot) { return Find(slot).transform.FindChild("label").GetComponent<TextMesh>().text; }
-
-	/// <summary>Starts the scene with the cursor empty, returning what the scripts print.</summary>
-	static StringWriter Start()
+	/// <summary>Starts the scene with the cursor empty.</summary>
+	static void Start()
 	{
 		typeof(UIItemSlot).GetField("mDraggedItem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
 		Play.Fresh("examples");
-		return log;
 	}
 
 	static void Reload(int width, int height)
@@ -37,10 +28,10 @@ public class ExamplesTests : IDisposable
 	[Fact]
 	public void InventoryEquipsByIdSwapsBySlotAndHoldsTheAttachment()
 	{
-		StringWriter log = Start();
+		Start();
 		Play.Wait(0.1f);
 		Assert.Contains("Can't resolve the item ID of 7", log.ToString());
-		Assert.Null(Find("Hero").GetComponent<EquipItems>());
+		Assert.Null(Play.Find("Hero").GetComponent<EquipItems>());
 		Assert.EndsWith(" Sword", Label("slotWeapon"));
 		Assert.EndsWith(" Shield", Label("slotShield"));
 		Assert.Equal("", Label("slotBody"));
@@ -51,20 +42,19 @@ public class ExamplesTests : IDisposable
 		Play.Wait(0.1f);
 		Assert.Equal("", Label("slotWeapon"));
 		Assert.EndsWith(" Sword", Label("bag0"));
-		Assert.Equal(0, Find("hand").transform.childCount);
+		Assert.Equal(0, Play.Find("hand").transform.childCount);
 
 		for (int i = 0; i < 40; i++) Play.Click("btnEquipRandom");
 		Play.Wait(0.1f);
 		Assert.NotEqual("", Label("slotBody"));
 		Assert.NotEqual("", Label("slotWeapon"));
-		Assert.Equal("SwordModel(Clone)", Find("hand").transform.GetChild(0).name);
-		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal("SwordModel(Clone)", Play.Find("hand").transform.GetChild(0).name);
 	}
 
 	[Fact]
 	public void FadeFpsScreenRatioAndBallLauncherWork()
 	{
-		StringWriter log = Start();
+		Start();
 		Play.Wait(0.4f);
 		Assert.True(FadeScreen.Instance.IsFading);
 		Assert.DoesNotContain("Fade complete!", log.ToString());
@@ -72,21 +62,24 @@ public class ExamplesTests : IDisposable
 		Assert.Single(log.ToString().Split('\n'), l => l == "Fade complete!");
 		Assert.Equal(1f, FadeScreen.Instance.Opacity);
 
+		// Turned to face +x: the ball starts 1 above the launcher and flies along its forward axis.
+		Transform launcher = Play.Find("ballLauncher").transform;
+		launcher.rotation = Quaternion.Euler(0, 90, 0);
 		Play.Click("ballLauncher");
-		Transform ball = Find("ball(Clone)").transform;
+		Transform ball = Play.Find("ball(Clone)").transform;
 		Assert.Equal(new Vector3(0, -2, 0), ball.position);
+		Assert.Contains("(ball)", Play.Lines());
 		Play.Wait(2f);
-		Assert.Equal(0f, ball.position.x, 3);
+		Assert.InRange(ball.position.x, 9.9f, 10.1f);
 		Assert.Equal(-2f, ball.position.y, 3);
-		Assert.InRange(ball.position.z, 9.9f, 10.1f);
+		Assert.Equal(0f, ball.position.z, 3);
 
 		string screen = Play.Look();
 		Assert.InRange(FPSDisplay.FPS, 29, 33);
 		Assert.Contains("FPS: " + FPSDisplay.FPS, screen);
 		Assert.Contains("Resolution:1024x768", screen);
 		Assert.Contains("Aspect ratio:r4_3", screen);
-		Assert.Equal("bg_normal", Find("Background").GetComponent<GUITexture>().texture.name);
-		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal("bg_normal", Play.Find("Background").GetComponent<GUITexture>().texture.name);
 	}
 
 	[Fact]

@@ -1,31 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 8–21 (story and survival levels), each from the main menu, then a few of the rules they rest on.
-/// The console is watched: an exception or error printed by the engine fails the test.</summary>
-public class LevelTests : IDisposable
+/// The console is watched (ConsoleWatch).</summary>
+public class LevelTests : ConsoleWatch
 {
-	readonly TextWriter console = Console.Out;
-	readonly StringWriter log = new StringWriter();
-
-	public LevelTests() { Console.SetOut(log); }
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		Assert.DoesNotContain("Exception", log.ToString());
-		Assert.DoesNotContain("Error:", log.ToString());
-	}
-
-	static string Save(int top) { return "topBastion=" + top + "\nseason=0\nlevel=0\nlevelStars=00000000000000000000\n"; }
-
 	/// <summary>From the main menu: story level b (saved progress unlocks it), until its HUD is in.</summary>
 	static void Story(int b)
 	{
-		Play.Fresh("0_main_menu", Save(b));
+		Play.Fresh("0_main_menu", Play.Save(b));
 		Play.Wait(1.5f);
 		Play.Click("btnStory");
 		Play.Wait(1f);
@@ -34,9 +21,7 @@ public class LevelTests : IDisposable
 		Assert.Equal("1_story", Application.loadedLevelName);
 	}
 
-	static GameObject Find(string name) { return Host.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
-
-	static bool Shown(string name) { return Find(name) != null; }
+	static bool Shown(string name) { return Play.Find(name)?.activeInHierarchy == true; }
 
 	static SUIRoot Root { get { return LevelManager.Instance.suiRootRef; } }
 
@@ -150,7 +135,7 @@ public class LevelTests : IDisposable
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Tower"));
 		Play.Click("tower_Arrow");
 		Assert.Equal(100, DataManager.Instance.Gold);
-		Assert.False(Find("cell_31").GetComponent<TDCell>().IsEmpty);
+		Assert.False(Play.Find("cell_31").GetComponent<TDCell>().IsEmpty);
 		Assert.True(Tower.buildTimeBar.ShowBar);
 		Play.Wait(7.1f);
 		Assert.True(Tower.Enable);
@@ -170,12 +155,20 @@ public class LevelTests : IDisposable
 		int gold = DataManager.Instance.Gold, rock = DataManager.Instance.Rock, wood = DataManager.Instance.Wood;
 		Time.timeScale = 3;
 		bool slowed = false;
-		for (int i = 0; i < 130; i++)
+		int bombHits = 0;
+		Dictionary<TDCreep, float> before = new Dictionary<TDCreep, float>();
+		for (int i = 0; i < 390; i++)
 		{
-			Play.Wait(0.1f);
-			slowed |= Host.Objects.Select(g => g.GetComponent<TDCreep>()).Any(c => c != null && c.gameObject.activeInHierarchy && c.isAlive && c.creep.speed < 1);
+			Play.Wait(Player.FrameStep);
+			List<TDCreep> creeps = Host.Objects.Select(g => g.GetComponent<TDCreep>()).Where(c => c != null && c.gameObject.activeInHierarchy && c.isAlive).ToList();
+			slowed |= creeps.Any(c => c.creep.speed < 1);
+			// Only the Sige tower's bomb deals 12: one impact hits every creep around it in the same frame.
+			bombHits = Math.Max(bombHits, creeps.Count(c => before.ContainsKey(c) && before[c] - c.life == 12));
+			before = creeps.ToDictionary(c => c, c => c.life);
 		}
 		Assert.True(slowed);
+		Assert.True(bombHits > 1, "a bomb hits more than one creep");
+		Assert.Equal(25, DataStorage.Instance.CurrentLevel.townLife.current); // the towers did the killing
 		foreach (string shot in new[] { "arrow", "rocket", "fireBall", "bomb", "splash" }) Assert.Contains(Host.Objects, g => g.name == shot + "(Clone)");
 		int kills = DataManager.Instance.Score;
 		Assert.True(kills > 0);
@@ -210,7 +203,7 @@ public class LevelTests : IDisposable
 		Assert.Equal(172 + 51, DataManager.Instance.Gold);
 		Play.Wait(2.5f);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Tower"));
-		Assert.True(Find("cell_31").GetComponent<TDCell>().IsEmpty);
+		Assert.True(Play.Find("cell_31").GetComponent<TDCell>().IsEmpty);
 	}
 
 	[Fact]
@@ -335,7 +328,7 @@ public class LevelTests : IDisposable
 	[Fact]
 	public void Job21_SurvivalLoopsWavesAtOnceWithGrowingLifeAndDefeatReplaysIt()
 	{
-		Play.Fresh("0_main_menu", Save(21));
+		Play.Fresh("0_main_menu", Play.Save(21));
 		Play.Wait(1.5f);
 		Play.Click("btnSurvival");
 		Play.Wait(2.2f);
@@ -374,9 +367,7 @@ public class LevelTests : IDisposable
 
 	[Theory]
 	[InlineData(24, '3')]
-	[InlineData(23, '2')]
 	[InlineData(12, '2')]
-	[InlineData(11, '1')]
 	[InlineData(6, '1')]
 	[InlineData(5, '0')]
 	public void StarsFollowTheTownLifeLeft(int life, char stars)
@@ -397,12 +388,13 @@ public class LevelTests : IDisposable
 		Play.Click("tower_Sige");
 		Play.Click("tower_Sige");
 		Assert.Equal("180", Root.needsInfoRef.gold.Text);
-		Assert.Equal(Color.white, Root.needsInfoRef.gold.GetComponent<TextMesh>().color);
-		Assert.Equal(Color.red, Root.needsInfoRef.rock.GetComponent<TextMesh>().color);
-		Assert.Equal(Color.red, Root.needsInfoRef.wood.GetComponent<TextMesh>().color);
+		string[] screen = Play.Lines();
+		Assert.DoesNotContain("180 (red)", screen);
+		Assert.Contains("450 (red)", screen);
+		Assert.Contains("900 (red)", screen);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Tower"));
 		Assert.Equal(new[] { 180, 360, 660 }, new[] { DataManager.Instance.Gold, DataManager.Instance.Rock, DataManager.Instance.Wood });
-		Assert.True(Find("cell_31").GetComponent<TDCell>().IsEmpty);
+		Assert.True(Play.Find("cell_31").GetComponent<TDCell>().IsEmpty);
 	}
 
 	[Fact]

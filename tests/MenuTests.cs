@@ -6,10 +6,6 @@ public class MenuTests
 {
 	const string Stars = "21000000000000000000";
 
-	static string Save(int topBastion) { return "topBastion=" + topBastion + "\nseason=0\nlevel=0\nlevelStars=" + Stars + "\n"; }
-
-	static GameObject Find(string name) { return Host.Objects.First(g => g.name == name); }
-
 	[Fact]
 	public void MenuOpensWithItsTextsAndCreatesTheSaveFile()
 	{
@@ -17,16 +13,17 @@ public class MenuTests
 		Play.Wait(0.3f);
 		Assert.DoesNotContain("Story", Play.Look());
 		Play.Wait(1.2f);
-		string screen = Play.Look();
-		foreach (string text in new[] { "Story", "Survival", "Help", "Quit", "btnSound" }) Assert.Contains(text, screen);
-		Assert.True(Find("title").activeSelf);
+		string[] screen = Play.Lines();
+		foreach (string text in new[] { "Story", "Survival", "Help", "Quit" }) Assert.Contains(text, screen);
+		Assert.Contains("btnSound", screen.Last(l => l.StartsWith("clickable")));
+		Assert.True(Play.Find("title").activeSelf);
 		Assert.Equal("topBastion=1\nseason=0\nlevel=0\nlevelStars=00000000000000000000\n", Play.SaveFile);
 	}
 
 	[Fact]
 	public void SavedProgressIsReadOnLaterStarts()
 	{
-		Play.Fresh("0_main_menu", Save(3));
+		Play.Fresh("0_main_menu", Play.Save(3, Stars));
 		Play.Wait(1.5f);
 		Assert.Equal(3, DataManager.Instance.TopBastion);
 		Assert.Equal(Stars, DataManager.Instance.LevelStars);
@@ -39,11 +36,11 @@ public class MenuTests
 		Play.Wait(1.5f);
 		Play.Click("btnSound");
 		Assert.Equal(0f, DataManager.Instance.VolumeMobile);
-		Assert.Equal(0f, Find("music").GetComponent<AudioSource>().volume);
-		Assert.Equal("sound_mute", Find("btnSound").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(0f, Play.Find("music").GetComponent<AudioSource>().volume);
+		Assert.Contains("sound: sound_mute", Play.Lines());
 		Play.Click("btnSound");
-		Assert.Equal(1f, Find("music").GetComponent<AudioSource>().volume);
-		Assert.Equal("sound_loud", Find("btnSound").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(1f, Play.Find("music").GetComponent<AudioSource>().volume);
+		Assert.Contains("sound: sound_loud", Play.Lines());
 	}
 
 	[Fact]
@@ -60,31 +57,31 @@ public class MenuTests
 		Play.Click("btnBack");
 		Play.Wait(1f);
 		Assert.Contains("btnStory", Play.Look());
-		Assert.False(Find("help").activeSelf);
-		Assert.True(Find("title").activeSelf);
+		Assert.False(Play.Find("help").activeSelf);
+		Assert.True(Play.Find("title").activeSelf);
 	}
 
 	[Fact]
 	public void LevelSelectUnlocksUpToTopBastionAndShowsStars()
 	{
-		Play.Fresh("0_main_menu", Save(3));
+		Play.Fresh("0_main_menu", Play.Save(3, Stars));
 		Play.Wait(1.5f);
 		Play.Click("btnStory");
 		Play.Wait(1f);
-		string clickable = Play.Look().Split('\n').Last(l => l.StartsWith("clickable"));
+		string[] screen = Play.Lines();
+		string clickable = screen.Last(l => l.StartsWith("clickable"));
 		Assert.Contains("btn_level_3", clickable);
 		Assert.DoesNotContain("btn_level_4", clickable);
-		string StarSprite(int level, int star) { return Find("btn_level_" + level).transform.GetChild(star + 1).GetComponent<SpriteRenderer>().sprite.name; }
-		Assert.Equal("star_on", StarSprite(1, 1));
-		Assert.Equal("star_off", StarSprite(1, 2));
-		Assert.Equal("star_on", StarSprite(2, 0));
-		Assert.Equal(0f, Find("btn_level_4").transform.GetChild(1).GetComponent<SpriteRenderer>().color.a);
+		Assert.Contains("btn_level_1: star_on star_on star_off", screen);
+		Assert.Contains("btn_level_2: star_on star_off star_off", screen);
+		Assert.Contains("btn_level_3: star_off star_off star_off", screen);
+		Assert.DoesNotContain(screen, l => l.StartsWith("btn_level_4"));
 	}
 
 	[Fact]
 	public void LevelButtonFadesThenLoadsTheStoryAtThatBastion()
 	{
-		Play.Fresh("0_main_menu", Save(3));
+		Play.Fresh("0_main_menu", Play.Save(3, Stars));
 		Play.Wait(1.5f);
 		Play.Click("btnStory");
 		Play.Wait(1f);
@@ -104,12 +101,12 @@ public class MenuTests
 		Play.Wait(1.5f);
 		Play.Click("btnSurvival");
 		Play.Wait(0.5f);
-		Assert.Contains(Messages.Instance.msg_SURVIVAL_EXCEPTION.Split(' ')[0], Play.Look());
+		Assert.Contains(Messages.Instance.msg_SURVIVAL_EXCEPTION, Play.Look());
 		Play.Wait(3f);
-		Assert.False(Find("msgWin").activeSelf);
+		Assert.DoesNotContain(Messages.Instance.msg_SURVIVAL_EXCEPTION, Play.Look());
 		Assert.Equal("0_main_menu", Application.loadedLevelName);
 
-		Play.Fresh("0_main_menu", Save(21));
+		Play.Fresh("0_main_menu", Play.Save(21));
 		Play.Wait(1.5f);
 		Play.Click("btnSurvival");
 		Play.Wait(1.1f);

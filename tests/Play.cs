@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,18 @@ public static class Play
 		Player.Start(scene);
 	}
 
+	/// <summary>A save file's lines: progress up to a bastion, with the stars of each level.</summary>
+	public static string Save(int topBastion, string stars = "00000000000000000000")
+	{
+		return "topBastion=" + topBastion + "\nseason=0\nlevel=0\nlevelStars=" + stars + "\n";
+	}
+
+	/// <summary>The object of that name, an active one first.</summary>
+	public static GameObject Find(string name)
+	{
+		return Host.Objects.Where(g => g.name == name).OrderByDescending(g => g.activeInHierarchy).FirstOrDefault();
+	}
+
 	public static string SaveFile
 	{
 		get { return File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "settings")); }
@@ -31,4 +44,23 @@ public static class Play
 	public static void Click(string name) { Assert.True(Player.Click(name), "nothing clickable named " + name); }
 
 	public static string Look() { return Player.Look(); }
+
+	/// <summary>The screen's lines, for texts that must stand alone on a line.</summary>
+	public static string[] Lines() { return Player.Look().Split('\n'); }
+}
+
+/// <summary>Watches the console for the test's length: an exception or error printed by the engine fails the test.</summary>
+public class ConsoleWatch : IDisposable
+{
+	readonly TextWriter console = Console.Out;
+	protected readonly StringWriter log = new StringWriter();
+
+	public ConsoleWatch() { Console.SetOut(log); }
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.DoesNotContain("Error:", log.ToString());
+	}
 }

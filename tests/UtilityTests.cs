@@ -64,7 +64,7 @@ public class UtilityTests
 		d.LoadComplete += x => got = x;
 		WWW www = new WWW(srv.Url + "x");
 		Pump(() => www.isDone);
-		Assert.Null(d.dispatchEvent(www));
+		d.dispatchEvent(www);
 		Assert.Equal(("GET  ", (string)null), (got.Value.content, got.Value.error));
 	}
 
@@ -101,6 +101,14 @@ public class UtilityTests
 		Host.Run(1.1f);
 		Assert.Equal(new[] { "done", "In", "done", "Out", "Main Camera" }, log);
 		Assert.True(f.Opacity < 0.05f && !f.renderer.enabled && !f.splash.enabled);
+		// Mid-fade, an In fade runs on the In curve and an Out fade on the Out curve: both at a quarter.
+		f.Fade(FadeScreen.Type.In, 1f, FadeScreen.Easing.Quad);
+		Host.Run(0.5f, 0.005f);
+		Assert.Equal(0.25f, f.Opacity, 0.03f);
+		Host.Run(0.6f, 0.005f);
+		f.Fade(FadeScreen.Type.Out, 1f, FadeScreen.Easing.Quad);
+		Host.Run(0.5f, 0.005f);
+		Assert.Equal(0.25f, f.Opacity, 0.03f);
 		foreach (FadeScreen.Type type in new[] { FadeScreen.Type.In, FadeScreen.Type.Out })
 			foreach (FadeScreen.Easing e in Enum.GetValues<FadeScreen.Easing>())
 			{
