@@ -17,7 +17,7 @@ public class Ammo : MonoBehaviour
 
 	void Update()
 	{
-		if (target == null || !target.isAlive || !target.gameObject.activeSelf)
+		if (target == null || !target.isAlive)
 		{
 			poolAmmo.Add(transform);
 			return;

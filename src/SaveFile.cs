@@ -18,11 +18,7 @@ public class SaveFile
 	public SaveFile(string name, bool create)
 	{
 		path = System.IO.Path.Combine(Application.persistentDataPath, name);
-		if (create)
-		{
-			Directory.CreateDirectory(Application.persistentDataPath);
-			return;
-		}
+		if (create) return;
 		foreach (string line in File.ReadAllLines(path))
 		{
 			int i = line.IndexOf('=');

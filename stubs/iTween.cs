@@ -63,7 +63,6 @@ public class iTween : MonoBehaviour
 		t.local = args.Contains("islocal") && (bool)args["islocal"];
 		object e = args["easetype"];
 		if (e is EaseType) t.ease = (EaseType)e;
-		else if (e is string) t.ease = (EaseType)Enum.Parse(typeof(EaseType), (string)e, true);
 		else if (kind == Kind.PunchScale || kind == Kind.ShakeRotation) t.ease = EaseType.linear;
 	}
 

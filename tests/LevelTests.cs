@@ -25,6 +25,8 @@ public class LevelTests : ConsoleWatch
 
 	static SUIRoot Root { get { return LevelManager.Instance.suiRootRef; } }
 
+	static TDCreep Creep { get { return Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<TDCreep>()).First(c => c != null); } }
+
 	static TDTower Tower { get { return Host.Objects.Select(g => g.GetComponent<TDTower>()).Single(t => t != null && t.gameObject.tag == "Tower" && t.gameObject.activeInHierarchy); } }
 
 	static void Stock(int gold, int rock, int wood)
@@ -93,7 +95,7 @@ public class LevelTests : ConsoleWatch
 		Assert.Equal("1", Root.livesWavesRef.txtWaves.Text);
 		float life1 = DataStorage.Instance.LifeCreep;
 		Play.Wait(3f);
-		TDCreep creep = UnityEngine.Object.FindObjectOfType<TDCreep>();
+		TDCreep creep = Creep;
 		Assert.True(creep.transform.position.z < 31, "the creep walks down its path");
 		Play.Wait(5.6f);
 		Assert.Equal("1", Root.livesWavesRef.txtWaves.Text);
@@ -311,9 +313,9 @@ public class LevelTests : ConsoleWatch
 		Assert.DoesNotContain("menu_quit", paused);
 		Assert.DoesNotContain("25/25", paused);
 		Assert.Equal(0f, GameObject.Find("music").audio.volume);
-		Vector3 at = UnityEngine.Object.FindObjectOfType<TDCreep>().transform.position;
+		Vector3 at = Creep.transform.position;
 		Play.Wait(2f);
-		Assert.True(Vector3.Distance(at, UnityEngine.Object.FindObjectOfType<TDCreep>().transform.position) < 0.001f);
+		Assert.True(Vector3.Distance(at, Creep.transform.position) < 0.001f);
 		Play.Click("menu_pause");
 		Play.Wait(0.4f);
 		Assert.Equal(1f, Time.timeScale);
@@ -356,7 +358,7 @@ public class LevelTests : ConsoleWatch
 		TDWave.waveCount = 4;
 		Time.timeScale = 3;
 		Play.Wait(3f);
-		TDCreep boss = UnityEngine.Object.FindObjectOfType<TDCreep>();
+		TDCreep boss = Creep;
 		Assert.Equal(DataStorage.MobType.Boss, boss.mobType);
 		Assert.Equal(2f, boss.transform.localScale.x);
 		Assert.Equal(2 * DataStorage.Instance.LifeCreep, boss.life);

@@ -25,7 +25,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool useGravity;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
@@ -94,23 +93,14 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-	}
+	public struct Ray { }
 
-	public struct RaycastHit
-	{
-		public Vector3 point;
-		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-	}
+	public struct RaycastHit { }
 
 	public class ParticleSystem : Component
 	{
 		bool playing;
 		public bool enableEmission = true;
-		public bool loop = true;
 		public bool playOnAwake = true;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
@@ -154,7 +144,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddClip(AnimationClip c, string name)
+		void AddClip(AnimationClip c, string name)
 		{
 			states[name] = new AnimationState { name = name, clip = c, wrapMode = c.wrapMode };
 		}
@@ -167,10 +157,6 @@ namespace UnityEngine
 			playing = name;
 			return true;
 		}
-
-		public void Stop() { playing = null; }
-
-		public bool isPlaying { get { return playing != null; } }
 	}
 
 	public class Animator : Behaviour { }
@@ -184,10 +170,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		float startedAt = -1f;
 		bool playing;
 

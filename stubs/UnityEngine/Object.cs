@@ -65,17 +65,6 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Host.objects)
-				if (!go.destroyed && go.activeInHierarchy)
-				{
-					T c = go.GetComponent<T>();
-					if (c != null) return c;
-				}
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -186,7 +175,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keep;
-		internal bool prefab;
 		bool _activeSelf = true;
 		Transform _transform;
 
@@ -292,7 +280,7 @@ namespace UnityEngine
 
 		static IEnumerable<GameObject> Live()
 		{
-			return Host.objects.Where(g => !g.destroyed && !g.prefab && g.activeInHierarchy).ToList();
+			return Host.objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
 		}
 
 		public static GameObject Find(string name)

@@ -32,8 +32,11 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName = string.Empty;
-		public static bool isPlaying = true;
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		/// <summary>The player of the machine's OS.</summary>
+		public static RuntimePlatform platform
+		{
+			get { return OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer; }
+		}
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
 
 		/// <summary>As Unity's Linux player: under XDG_CONFIG_HOME, else ~/.config.</summary>
@@ -149,11 +152,7 @@ namespace UnityEngine
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
 				Rigidbody rb = go.GetComponent<Rigidbody>();
-				if (rb != null)
-				{
-					if (rb.useGravity) rb.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
-					go.transform.position += rb.velocity * Time.deltaTime;
-				}
+				if (rb != null) go.transform.position += rb.velocity * Time.deltaTime;
 			}
 			List<Collider> all = All().ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -184,7 +183,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void Break() { }
 	}
 
@@ -197,8 +195,6 @@ namespace UnityEngine
 		public static void DrawCube(Vector3 center, Vector3 size) { }
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-
 	public static class GUI
 	{
 		public static Color color = Color.white;
@@ -206,7 +202,6 @@ namespace UnityEngine
 
 		public static void Box(Rect position, string text) { Host.guiDrawing.Add(text); }
 		public static void DrawTexture(Rect position, Texture image) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
 	}
 
 	public sealed class WWWForm

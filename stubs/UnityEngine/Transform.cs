@@ -31,8 +31,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetParent(Transform p) { parent = p; }
-
 		internal void SetParentRaw(Transform value)
 		{
 			if (_parent != null) _parent.Children.Remove(this);
@@ -50,8 +48,6 @@ namespace UnityEngine
 			foreach (Transform t in Children) if (t.name == name) return t;
 			return null;
 		}
-
-		public Transform Find(string name) { return FindChild(name); }
 
 		public Vector3 position
 		{
@@ -74,8 +70,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -103,9 +97,7 @@ namespace UnityEngine
 		}
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 	}
 }
