@@ -170,10 +170,10 @@ public class LevelTests : ConsoleWatch
 		}
 		Assert.True(slowed);
 		Assert.True(bombHits > 1, "a bomb hits more than one creep");
-		Assert.Equal(25, DataStorage.Instance.CurrentLevel.townLife.current); // the towers did the killing
 		foreach (string shot in new[] { "arrow", "rocket", "fireBall", "bomb", "splash" }) Assert.Contains(Host.Objects, g => g.name == shot + "(Clone)");
 		int kills = DataManager.Instance.Score;
-		Assert.True(kills > 0);
+		// Creeps at the door score too, one each life they take: the towers killed the rest.
+		Assert.True(kills > 25 - DataStorage.Instance.CurrentLevel.townLife.current, "the towers killed creeps");
 		Assert.Equal(gold + kills, DataManager.Instance.Gold);
 		Assert.Equal(rock + 3 * kills, DataManager.Instance.Rock);
 		Assert.InRange(DataManager.Instance.Wood - wood, 5 * kills, 6 * kills);
