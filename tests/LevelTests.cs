@@ -25,7 +25,9 @@ public class LevelTests : ConsoleWatch
 
 	static SUIRoot Root { get { return LevelManager.Instance.suiRootRef; } }
 
-	static TDCreep Creep { get { return Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<TDCreep>()).First(c => c != null); } }
+	static IEnumerable<TDCreep> Creeps { get { return Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<TDCreep>()).Where(c => c != null); } }
+
+	static TDCreep Creep { get { return Creeps.First(); } }
 
 	static TDTower Tower { get { return Host.Objects.Select(g => g.GetComponent<TDTower>()).Single(t => t != null && t.gameObject.tag == "Tower" && t.gameObject.activeInHierarchy); } }
 
@@ -162,7 +164,7 @@ public class LevelTests : ConsoleWatch
 		for (int i = 0; i < 390; i++)
 		{
 			Play.Wait(Player.FrameStep);
-			List<TDCreep> creeps = Host.Objects.Select(g => g.GetComponent<TDCreep>()).Where(c => c != null && c.gameObject.activeInHierarchy && c.isAlive).ToList();
+			List<TDCreep> creeps = Creeps.Where(c => c.isAlive).ToList();
 			slowed |= creeps.Any(c => c.creep.speed < 1);
 			// Only the Sige tower's bomb deals 12: one impact hits every creep around it in the same frame.
 			bombHits = Math.Max(bombHits, creeps.Count(c => before.ContainsKey(c) && before[c] - c.life == 12));
