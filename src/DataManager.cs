@@ -170,7 +170,7 @@ public class DataManager
 			fileSettingsSave = new SaveFile( "settings", false );
 			GetSavedDate();
 		}
-		catch
+		catch (System.IO.IOException)
 		{
 			fileSettingsSave = new SaveFile( "settings", true );
 			fileSettingsSave.addFlag("topBastion", _topBastion);

@@ -189,10 +189,10 @@ public class DataStorage
 			}
 			set
 			{
-				this._towerTD = value;
 				// Any non-null tower marks the selection as set, and null runs Reset through
-				// IsSet.
-				this.IsSet = (this._towerTD == null ? false : true);
+				// IsSet while the old tower is still held.
+				this.IsSet = (value == null ? false : true);
+				this._towerTD = value;
 			}
 		}
 		
@@ -435,7 +435,7 @@ public class DataStorage
 	{
 		set
 		{
-		    if (_selectedTower != null) _selectedTower.Select = false;
+		    if (_selectedTower != null && _selectedTower != value) _selectedTower.Select = false;
 
 		    if (value != null)
 		    {

@@ -123,6 +123,7 @@ public class FadeScreen : MonoBehaviour
             // Convert.ToInt32 turns true into 1 and false into 0, so the overlay is either fully
             // opaque or fully clear. The collider blocks input only while the screen is black.
             alphaValue = Convert.ToInt32(value);
+            SetColor();
             this.colliderScreen.enabled = value;
         }
     }
@@ -410,7 +411,7 @@ public class FadeScreen : MonoBehaviour
         // - 256 = 704.
         if (renderer.enabled == false)
         {
-            splash.pixelInset = new Rect(Screen.width / 2 - splashScreen.width / 2, Screen.height / 2 - splashScreen.height / 2, splashScreen.width, splashScreen.height);
+            if (splashScreen != null) splash.pixelInset = new Rect(Screen.width / 2 - splashScreen.width / 2, Screen.height / 2 - splashScreen.height / 2, splashScreen.width, splashScreen.height);
             splash.texture = splashScreen;
             renderer.enabled = true;
             splash.enabled = true;

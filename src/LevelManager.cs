@@ -147,6 +147,7 @@ public class LevelManager : MonoBehaviour
 
     public void ResumeGame()
     {
+        StopCoroutine("Pause");
         // Restores volume from the saved setting rather than from what each source had before
         // pausing.
         foreach (var item in GameObject.FindGameObjectsWithTag("Audio"))

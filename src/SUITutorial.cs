@@ -186,6 +186,9 @@ public class SUITutorial : SUI {
 	
 	private void HandleSelectionTower2 ( TDTower tower )
 	{
+		if(tower == null){
+			return;
+		}
 		// Any tower selection after step 10 starts looping waves and hands tutorial progress over
 		// to resource changes.
 		LevelManager.Instance.wavesRef.Loop = true;

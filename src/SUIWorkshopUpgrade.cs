@@ -48,8 +48,9 @@ public class SUIWorkshopUpgrade : MonoBehaviour
             lastSelectedBuilding = town.LumberMill;
         }
 		
-        // The upgrade button stays off while the selected building is already upgrading.
-        if(lastSelectedBuilding.IsUpgrading) {
+        // The upgrade button stays off while the selected building is upgrading or has had its one
+        // upgrade.
+        if(lastSelectedBuilding.IsUpgrading || !lastSelectedBuilding.CanUpgrade) {
             btnUpgrade.Enable = false;
         }
         else {
@@ -59,6 +60,7 @@ public class SUIWorkshopUpgrade : MonoBehaviour
 	
     void HandleClick(Button2D btn)
     {	
+        if(!lastSelectedBuilding.CanUpgrade) return;
         // Checks all three costs before spending anything, so resources are never partly deducted.
         if(lastSelectedBuilding.building.needsForUpgrade.gold > DataManager.Instance.Gold || lastSelectedBuilding.building.needsForUpgrade.rock > DataManager.Instance.Rock || lastSelectedBuilding.building.needsForUpgrade.wood > DataManager.Instance.Wood) {
             workshopRef.rootRef.messagesRef.Message = Messages.Instance.msg_NOT_ENOUGHT_RESOURCES;

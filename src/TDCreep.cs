@@ -172,7 +172,8 @@ public class TDCreep : MonoBehaviour {
             DataStorage.Instance.CurrentLevel.townLife.current = 0;
 		}
 			
-		Die();
+		// The creep reached the town, it was not killed: no score and no reward.
+		Die(false);
 	}
 
 	public void SetMeshesTexture(Texture2D _texture){
@@ -296,20 +297,21 @@ public class TDCreep : MonoBehaviour {
 		return Quaternion.Slerp(currentLook, targetLook, _time * 2);		
     }
 
-	public virtual void Die(){
+	public virtual void Die(bool killed = true){
 		isAlive = false;
-		deadCreepCount++;
+		if(killed) deadCreepCount++;
 
 		ParticleSystem pe = Instantiate(dieEff, this.transform.position + new Vector3(0, 0.2f, 0), this.transform.rotation) as ParticleSystem;
 		SoundStorage.Instance.PlayEffect(type.ToString().ToLower() + "_die", pe.gameObject);
 		pe.transform.parent = managerRef.poolEffRef.transform;
 
-		// Reward grows 0.05 per wave; on wave 10 a normal creep gives 1.5 and a boss 5.5.
+		// Only a killed creep pays. Reward grows 0.05 per wave; on wave 10 a normal creep gives 1.5
+		// and a boss 5.5.
 		float multiplier = TDWave.waveCount;
-        if (mobType == DataStorage.MobType.Boss)
+        if (killed && mobType == DataStorage.MobType.Boss)
         {
             DataStorage.Instance.AddToResource(5 + multiplier * 0.05f);
-        } else {
+        } else if (killed) {
             DataStorage.Instance.AddToResource(1 + multiplier * 0.05f);
         }
 

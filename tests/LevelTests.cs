@@ -86,6 +86,22 @@ public class LevelTests : ConsoleWatch
 		Assert.Equal(0, TDWave.waveCount);
 		Play.Wait(0.8f);
 		Assert.Equal(1, TDWave.waveCount);
+		// After the first wave and a collection, the looping waves wait for a tower: a building's click is none.
+		Time.timeScale = 3;
+		Play.Wait(20f);
+		Play.Click("btnTutorial");
+		Play.Wait(0.6f);
+		Play.Click("townHall");
+		Play.Wait(1f);
+		Play.Click("btnTutorial");
+		Play.Wait(1f);
+		Play.Click("btnTutorial");
+		Play.Wait(1f);
+		Play.Click("stoneMine");
+		Play.Wait(1f);
+		Assert.False(LevelManager.Instance.wavesRef.Loop);
+		Play.Click("Tower_Arrow");
+		Assert.True(LevelManager.Instance.wavesRef.Loop);
 	}
 
 	[Fact]
@@ -118,7 +134,9 @@ public class LevelTests : ConsoleWatch
 		Play.Wait(1.5f);
 		string screen = Play.Look();
 		Assert.Equal(0, DataStorage.Instance.CurrentLevel.townLife.current);
-		Assert.Contains("Score 2", screen);
+		// Creeps at the door take lives but are not kills: no score, no reward.
+		Assert.Contains("Score 0", screen);
+		Assert.Equal(180, DataManager.Instance.Gold);
 		Assert.False(LevelManager.Instance.wavesRef.ExistWave);
 		Play.Click("defeat_quit");
 		Play.Wait(0.5f);
@@ -174,7 +192,7 @@ public class LevelTests : ConsoleWatch
 		Assert.True(bombHits > 1, "a bomb hits more than one creep");
 		foreach (string shot in new[] { "arrow", "rocket", "fireBall", "bomb", "splash" }) Assert.Contains(Host.Objects, g => g.name == shot + "(Clone)");
 		int kills = DataManager.Instance.Score;
-		// Creeps at the door score too, one each life they take: the towers killed the rest.
+		// Only the towers' kills score; creeps at the door take lives only.
 		Assert.True(kills > 25 - DataStorage.Instance.CurrentLevel.townLife.current, "the towers killed creeps");
 		Assert.Equal(gold + kills, DataManager.Instance.Gold);
 		Assert.Equal(rock + 3 * kills, DataManager.Instance.Rock);
@@ -190,12 +208,14 @@ public class LevelTests : ConsoleWatch
 		Play.Wait(2.4f);
 		Play.Click("Tower_Arrow");
 		Play.Wait(0.2f);
+		Assert.True(Tower.ShowRange);
 		string panel = Play.Look();
 		foreach (string text in new[] { "Arrow tower", "225", "-128", "-320", "-640", "+32", "+80", "+160" }) Assert.Contains(text, panel);
 		Play.Click("info_close");
 		Play.Wait(0.2f);
 		Assert.False(Root.towerInfoRef.Active);
 		Play.Click("Tower_Arrow");
+		Assert.False(Tower.ShowRange); // reselecting the selected tower deselects it
 		Stock(300, 600, 1000);
 		Play.Click("info_upgrade");
 		Assert.Equal(172, DataManager.Instance.Gold);
@@ -244,6 +264,14 @@ public class LevelTests : ConsoleWatch
 		Assert.Equal(new[] { 50, 50, 450 }, new[] { DataManager.Instance.Gold, DataManager.Instance.Rock, DataManager.Instance.Wood });
 		Assert.True(LevelManager.Instance.townBaseRef.StoneMine.IsUpgrading);
 		Assert.Equal(550, LevelManager.Instance.townBaseRef.StoneMine.building.amountOfResource);
+		// One upgrade only: once it is done and the button is back, a click spends nothing.
+		Play.Wait(11.5f);
+		Stock(600, 600, 1000);
+		Play.Click("shop_upgrade");
+		Assert.Equal(new[] { 600, 600, 1000 }, new[] { DataManager.Instance.Gold, DataManager.Instance.Rock, DataManager.Instance.Wood });
+		Assert.Equal(1, LevelManager.Instance.townBaseRef.StoneMine.UpgradeLevel);
+		Play.Click("shop_rock");
+		Assert.False(Root.workshopRef.upgradeRef.btnUpgrade.Enable);
 	}
 
 	[Fact]
@@ -322,6 +350,12 @@ public class LevelTests : ConsoleWatch
 		Play.Wait(0.4f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("25/25", Play.Look());
+		// Resumed before the pause took hold: the game still runs.
+		Play.Click("menu_pause");
+		Play.Wait(0.1f);
+		Play.Click("menu_pause");
+		Play.Wait(0.4f);
+		Assert.Equal(1f, Time.timeScale);
 		File.Delete(System.IO.Path.Combine(Application.persistentDataPath, "settings"));
 		Play.Click("menu_quit");
 		Play.Wait(1.1f);

@@ -27,6 +27,11 @@ public class MenuTests
 		Play.Wait(1.5f);
 		Assert.Equal(3, DataManager.Instance.TopBastion);
 		Assert.Equal(Stars, DataManager.Instance.LevelStars);
+		// A save with a value it cannot read is kept, not overwritten with defaults.
+		string broken = Play.Save(3, Stars).Replace("level=0", "level=");
+		Play.Fresh("0_main_menu", broken);
+		Play.Wait(1.5f);
+		Assert.Equal(broken, Play.SaveFile);
 	}
 
 	[Fact]

@@ -118,9 +118,15 @@ public class UtilityTests
 				Assert.Equal(type.ToString(), log[log.Count - 2]);
 			}
 		f.BlackScreen = true;
-		Assert.True(f.Opacity == 1 && f.colliderScreen.enabled);
+		Assert.True(f.Opacity == 1 && f.colliderScreen.enabled && f.renderer.enabled && f.renderer.material.color.a == 1);
 		f.BlackScreen = false;
-		Assert.True(f.Opacity == 0 && !f.colliderScreen.enabled);
+		Assert.True(f.Opacity == 0 && !f.colliderScreen.enabled && f.renderer.material.color.a == 0);
+		// A fade with no splash image still runs.
+		f.renderer.enabled = false;
+		f.splashScreen = null;
+		f.FadeIn();
+		Host.Run(0.6f);
+		Assert.True(f.Opacity > 0.9f && !f.IsFading);
 
 		FadeScreen g = FadeScene(true);
 		Host.Run(0.5f);

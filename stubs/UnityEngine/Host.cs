@@ -22,6 +22,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
+		internal string method;
 		float resumeAt = -1;
 		WWW waitWWW;
 		Coroutine waitCo;

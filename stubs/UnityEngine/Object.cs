@@ -145,7 +145,14 @@ namespace UnityEngine
 		{
 			MethodInfo m = Host.FindMethod(GetType(), methodName, value == null ? 0 : 1);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
+			Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
+			if (co != null) co.method = methodName;
+			return co;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine co in coroutines) if (co.method == methodName) co.done = true;
 		}
 
 		public void Invoke(string methodName, float time)
