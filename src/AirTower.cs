@@ -53,7 +53,7 @@ public class AirTower : TDTower {
 	
 	void Shoot(TDCreep _creep, Rocket _rocket)
 	{
-        GameObject rSound = poolSoundEff.NewSoundGO(_rocket.transform.position);
+        GameObject rSound = poolSoundEff.NewSoundGO(headTriggerPoint.position);
         SoundStorage.Instance.PlayEffect("shoot_rocket", rSound);
         // Position and rotation come from the muzzle before activation, so the rocket starts at
         // the head.

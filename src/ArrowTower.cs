@@ -59,7 +59,7 @@ public class ArrowTower : TDTower {
 		// Unlike rockets, the arrow is activated before its position, target and damage are set.
 		_arrow.gameObject.SetActive(true);
 
-        GameObject aSound = poolSoundEff.NewSoundGO(_arrow.transform.position);
+        GameObject aSound = poolSoundEff.NewSoundGO(headTriggerPoint.position);
         SoundStorage.Instance.PlayEffect("shoot_arrow", aSound);
         _arrow.transform.position = headTriggerPoint.position;
         _arrow.transform.rotation = headTriggerPoint.rotation;

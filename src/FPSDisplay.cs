@@ -9,21 +9,21 @@ public class FPSDisplay: MonoBehaviour
 	
 	private void Start()
 	{
-		timeA = Time.timeSinceLevelLoad;
+		timeA = Time.time;
 		// Kept across scene loads, so one counter serves every level.
 		DontDestroyOnLoad(this);
 	}
 	
 	private void Update()
 	{
-		if (Time.timeSinceLevelLoad - timeA <= 1)
+		if (Time.time - timeA <= 1)
 			fps++;
 		else
 		{
 			// Frames are counted over windows just over a second long. The +1 counts the frame
 			// that closes the window.
 			lastFPS = fps + 1;
-			timeA = Time.timeSinceLevelLoad;
+			timeA = Time.time;
 			fps = 0;
 		}	
 		FPS = lastFPS;

@@ -62,7 +62,7 @@ public class FlameTower : TDTower
 
 	private void	Shoot (TDCreep _creep, FireBall _fireBall)
 	{
-		GameObject soundEffObj = this.poolSoundEff.NewSoundGO (_fireBall.transform.position);
+		GameObject soundEffObj = this.poolSoundEff.NewSoundGO (headTriggerPoint.position);
 
 		SoundStorage.Instance.PlayEffect ("shoot_fire", soundEffObj);
 		

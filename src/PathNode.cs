@@ -19,8 +19,9 @@ public class PathNode : MonoBehaviour
         // Snaps the node to y 0.1 every gizmo draw, which also moves it in the scene.
         transform.position = new Vector3(transform.position.x, 0.1f, transform.position.z);
 
-        // End nodes have no nextNode, so drawing a line from them would fail.
-        if (type == NodeType.End)
+        // End nodes, and the lone node of a one-node path, have no nextNode, so drawing a line
+        // from them would fail.
+        if (type == NodeType.End || nextNode == null)
         {
             return;
         }

@@ -51,7 +51,7 @@ public class SigeTower : TDTower
 
 	private void	Shoot (TDCreep _creep, Bomb _bomb)
 	{
-		GameObject soundEffObj = this.poolSoundEff.NewSoundGO (_bomb.transform.position);
+		GameObject soundEffObj = this.poolSoundEff.NewSoundGO (headTriggerPoint.position);
 
 		SoundStorage.Instance.PlayEffect ("shoot_bomb", soundEffObj);
 

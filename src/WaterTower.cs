@@ -53,7 +53,7 @@ public class WaterTower : TDTower
 
 	private void Shoot (TDCreep _creep, Splash _splash)
 	{
-		GameObject go = poolSoundEff.NewSoundGO(_splash.transform.position);
+		GameObject go = poolSoundEff.NewSoundGO(headTriggerPoint.position);
 		SoundStorage.Instance.PlayEffect("shoot_water", go);
 
 		_splash.transform.position = headTriggerPoint.position;
