@@ -152,6 +152,7 @@ public class HandlingXML
 			return output;
 		} catch (Exception e) {
     	    Debug.Log("ERROR: " + e.Message);
+			reader.Close();
     	}
 
 		return null;

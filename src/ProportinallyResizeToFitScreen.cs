@@ -74,7 +74,7 @@ public class ProportinallyResizeToFitScreen : MonoBehaviour {
 		if (ratioFloat.ToString("N1") == "1.2")
 			return ScreenRatio.r5_4;	
 					
-		if (ratioFloat.ToString("N1") == "1.7")			
+		if (ratioFloat.ToString("N1") == "1.8")			
 			return ScreenRatio.r16_9;
 		
 		if (ratioFloat.ToString("N2") == "1.60")

@@ -86,5 +86,6 @@ public class SUIMenu : SUI
     {
         btnQuit.Click -= HandleClick;
         btnSpeedUp.Click -= HandleClick;
+        btnPause.Click -= HandleClick;
     }
 }

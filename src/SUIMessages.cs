@@ -25,7 +25,8 @@ public class SUIMessages : SUI
             // Text is capped at 30 characters before assignment.
             txt.LengthMax = 30;
             txt.Text = value;
-            // Each message schedules its own hide three seconds later.
+            // Each message replaces the pending hide with its own, three seconds later.
+            CancelInvoke("Deactivate");
             Invoke("Deactivate", 3);
         }
     }

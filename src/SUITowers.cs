@@ -46,7 +46,7 @@ public class SUITowers : SUI {
             !isVisible &&
             !inTransition){
 			foreach ( SUITower tower in towers ) {
-				tower.Enable = true;
+				tower.Enable = false;
 			}
 			iTween.Stop(gameObject);
 			ShowWithMotion();

@@ -165,7 +165,9 @@ public class TDBuilding : MonoBehaviour
 			{
 				tempBool = false;
 				Add();
+				float upgradeStart = cTime;
 				Reset();
+				cTime = upgradeStart;
 			}
 		}
 		
