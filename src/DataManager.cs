@@ -168,7 +168,7 @@ public class DataManager
 		try
 		{
 			fileSettingsSave = new SaveFile( "settings", false );
-			GetSavedDate();
+			GetSavedData();
 		}
 		catch (System.IO.IOException)
 		{
@@ -181,7 +181,7 @@ public class DataManager
 		}
 	}
 
-	public void GetSavedDate()
+	public void GetSavedData()
 	{
 		// Loading through TopBastion keeps the larger of the saved and current values.
 		TopBastion = fileSettingsSave.getValueAsInt("topBastion");
@@ -192,7 +192,7 @@ public class DataManager
 	
 	public void SetDataSaved()
 	{
-		// The flags written here must match the names read in GetSavedDate.
+		// The flags written here must match the names read in GetSavedData.
 		fileSettingsSave.setFlag("topBastion", _topBastion);
 		fileSettingsSave.setFlag("season", _indexSeason);
 		fileSettingsSave.setFlag("level", _indexLevel);

@@ -22,13 +22,13 @@ public class IceTower : TDTower
 
 		this.AttackEnemy += new attackEnemy (this.HandleAttackEnemy);
 		this.TowerDestroy += new towerDestroy (this.HandleTowerDestroy);
-		this.TowerFinishConstruction += this.HandleHandleTowerFinishConstruction;
+		this.TowerFinishConstruction += this.HandleTowerFinishConstruction;
 
 		base.Start ();
 
 	}
 
-	void HandleHandleTowerFinishConstruction (TDTower tower)
+	void HandleTowerFinishConstruction (TDTower tower)
 	{
 		// The effect is created only when construction finishes; before that it stays null.
 		this.effect = UnityEngine.Object.Instantiate (this.attackEffPrefab, transform.position + new Vector3 (0.5f, heightOffset, 0.5f), Quaternion.identity) as ParticleSystem;

@@ -33,7 +33,7 @@ public class TDBuilding : MonoBehaviour
 
 	private bool isGenerating = false;
 	private bool wasSelected;
-	private bool tempBool = false;
+	private bool collectAtUpgrade = false;
 
 	public bool Visible
 	{
@@ -159,11 +159,11 @@ public class TDBuilding : MonoBehaviour
 			
 			sResourceIcon.color = Color.Lerp(sResourceIcon.color, sResourceIcon.color * new Color(1,1,1,0),0.15f);
 			
-			// tempBool, set by Upgrade, makes the resource held at upgrade time be added exactly
-			// once when the icon reaches height 10.
-			if(Mathf.RoundToInt(sResourceIcon.transform.localPosition.y) == 10 && tempBool == true)
+			// collectAtUpgrade, set by Upgrade, makes the resource held at upgrade time be added
+			// exactly once when the icon reaches height 10.
+			if(Mathf.RoundToInt(sResourceIcon.transform.localPosition.y) == 10 && collectAtUpgrade == true)
 			{
-				tempBool = false;
+				collectAtUpgrade = false;
 				Add();
 				float upgradeStart = cTime;
 				Reset();
@@ -283,7 +283,7 @@ public class TDBuilding : MonoBehaviour
 
 		_upgradeLevel++;
 		building.amountOfResource = building.amountOfResourceUpgrade;
-		tempBool = true;
+		collectAtUpgrade = true;
 		IsUpgrading = true;
 	}
 
