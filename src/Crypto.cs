@@ -13,14 +13,12 @@ public class Crypto
 		byte[] inputBytes = Encoding.UTF8.GetBytes(toHash);
 		byte[] hash = md5.ComputeHash(inputBytes);
 		
-		string hasString;
 		StringBuilder sb = new StringBuilder();
 		foreach (byte b in hash)
         {
             sb.Append(b.ToString("x2").ToLower());
         }
-        hasString = sb.ToString();
-		return hasString;
+		return sb.ToString();
 	}
 	
 	/// <summary>

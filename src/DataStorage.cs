@@ -191,7 +191,7 @@ public class DataStorage
 			{
 				// Any non-null tower marks the selection as set, and null runs Reset through
 				// IsSet while the old tower is still held.
-				this.IsSet = (value == null ? false : true);
+				this.IsSet = value != null;
 				this._towerTD = value;
 			}
 		}

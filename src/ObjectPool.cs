@@ -30,7 +30,7 @@ public class ObjectPool : MonoBehaviour {
 	/// Detaches the first child but leaves it inactive. Fails when the pool is empty.
 	/// </summary>
 	public Transform New() {
-		Transform obj = transform.GetChild(0).transform;
+		Transform obj = transform.GetChild(0);
 		
 		obj.parent = null;
 		

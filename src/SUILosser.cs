@@ -38,7 +38,7 @@ public class SUILosser : SUI
     void Start()
     {
         visiblePosition = StartPosition3D;
-        hiddenPosition = new Vector3(StartPosition3D.x, (float)Camera2D.Instance.Screen2D.Height / pixelsPerUnit, StartPosition3D.z);
+        hiddenPosition = new Vector3(StartPosition3D.x, Camera2D.Instance.Screen2D.Height / pixelsPerUnit, StartPosition3D.z);
 
         btnQuit.Click += HandleClick;
         btnReplay.Click += HandleClick;

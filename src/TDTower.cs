@@ -248,7 +248,7 @@ public class TDTower : MonoBehaviour
 		// over the second.
 		float delay = tower.skill.timeToBuild;
 		buildTimeBar.ShowUpgradeBar(delay);
-		iTween.MoveTo(buildingSteps[4].gameObject, iTween.Hash("y", (float)-0.6, "time", delay / 2,"islocal", true));
+		iTween.MoveTo(buildingSteps[4].gameObject, iTween.Hash("y", -0.6f, "time", delay / 2,"islocal", true));
 		
 		yield return new WaitForSeconds(delay / 2);
 		

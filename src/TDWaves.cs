@@ -103,11 +103,11 @@ public class  TDWaves : MonoBehaviour {
 		// throw.
 		if (cWave.index % managerRef.RateBossWave != 0)
 		{
-			cWave.GetComponent<TDWave>().StartWave(managerRef.NumOfCreeps, managerRef.DelayBetweenCreeps, creepType, DataStorage.MobType.Mob);
+			cWave.StartWave(managerRef.NumOfCreeps, managerRef.DelayBetweenCreeps, creepType, DataStorage.MobType.Mob);
 		}
 		else 
 		{
-			cWave.GetComponent<TDWave>().StartWave(1, managerRef.DelayBetweenCreeps, creepType, DataStorage.MobType.Boss);
+			cWave.StartWave(1, managerRef.DelayBetweenCreeps, creepType, DataStorage.MobType.Boss);
 		}
 		DataStorage.Instance.lastWave = cWave;
 		
