@@ -25,7 +25,6 @@ public class SUITowerInfo : SUI {
 	public Label2D txtRay;
 	public Label2D txtDescription;
 	
-    // Step 1
     // On destroy and upgrade we need to change the tuple list Skills data
     private DataStorage.Skills upSkill;
     // Required resources by UpgradeTower
@@ -104,7 +103,6 @@ public class SUITowerInfo : SUI {
 		txtRate.Text = cTower.tower.skill.fireRate.current.ToString();
 		txtDamage.Text = cTower.tower.skill.damage.current.ToString();
 		txtRay.Text = cTower.tower.skill.range.current.ToString();
-		// Step 2
 		// Calculate the utils for UpgradeTower
 		upSkill.fireRate.current = cTower.tower.skill.fireRate.current;
 		// Fire rate is carried over unchanged; only damage and range grow on upgrade.
