@@ -50,7 +50,7 @@ public class LevelTests : ConsoleWatch
 	// ---- One test per job ----
 
 	[Fact]
-	public void Job08_StoryLevelStartsWithItsStockCostsLivesBannerAndWaves()
+	public void StoryLevelStartsWithItsStockCostsLivesBannerAndWaves()
 	{
 		Story(5);
 		string screen = Play.Look();
@@ -63,7 +63,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job09_TutorialLeadsTheFirstTowerOntoTheArrowCellThenStartsTheWave()
+	public void TutorialLeadsTheFirstTowerOntoTheArrowCellThenStartsTheWave()
 	{
 		Story(1);
 		Assert.Contains(Messages.Instance.tutsTxts[0], Play.Look());
@@ -105,7 +105,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job10_WavesComeEveryIntervalAndWalkAPathWithTougherCreeps()
+	public void WavesComeEveryIntervalAndWalkAPathWithTougherCreeps()
 	{
 		Story(5);
 		Time.timeScale = 3;
@@ -124,7 +124,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job11_CreepsAtTheDoorTakeLivesUntilDefeatThenQuitToTheMenu()
+	public void CreepsAtTheDoorTakeLivesUntilDefeatThenQuitToTheMenu()
 	{
 		Story(5);
 		DataStorage.Instance.CurrentLevel.townLife.current = 2;
@@ -144,7 +144,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job12_AFreeCellRaisesTheTowerBarAndASecondClickBuilds()
+	public void AFreeCellRaisesTheTowerBarAndASecondClickBuilds()
 	{
 		Story(5);
 		Play.Click("cell_31");
@@ -165,7 +165,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job13_EachTowerFiresItsProjectileIceSlowsAndKillsPayOneThreeFive()
+	public void EachTowerFiresItsProjectileIceSlowsAndKillsPayOneThreeFive()
 	{
 		Story(5);
 		LevelManager.Instance.creepTypes = new[] { TDCreep.Type.Enigma };
@@ -200,7 +200,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job14_TowerPanelShowsStatsUpgradesDemolishesAndCloses()
+	public void TowerPanelShowsStatsUpgradesDemolishesAndCloses()
 	{
 		Story(5);
 		Build("cell_31", "tower_Arrow");
@@ -231,7 +231,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job15_TownBuildingsGatherOverAHundredSecondsAndAClickCollects()
+	public void TownBuildingsGatherOverAHundredSecondsAndAClickCollects()
 	{
 		Story(5);
 		Time.timeScale = 3;
@@ -245,7 +245,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job16_WorkshopShowsYieldsAndUpgradesABuildingWhenAffordable()
+	public void WorkshopShowsYieldsAndUpgradesABuildingWhenAffordable()
 	{
 		Story(5);
 		Play.Click("workshop");
@@ -275,7 +275,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job17_ReachingTheCostTurnsTheAdvanceButtonOnAndOpensTheWinner()
+	public void ReachingTheCostTurnsTheAdvanceButtonOnAndOpensTheWinner()
 	{
 		Story(5);
 		Stock(720, 1800, 600);
@@ -297,7 +297,7 @@ public class LevelTests : ConsoleWatch
 	[InlineData("btnNext", "1_story", 6, "topBastion=6\nseason=0\nlevel=1\nlevelStars=00003000000000000000\n")]
 	[InlineData("btnReplay", "1_story", 5, "topBastion=6\nseason=0\nlevel=0\nlevelStars=00003000000000000000\n")]
 	[InlineData("btnQuit", "0_main_menu", 5, null)]
-	public void Job18_WinnerGivesStarsByLifeThenNextReplayOrQuit(string button, string scene, int bastion, string saved)
+	public void WinnerGivesStarsByLifeThenNextReplayOrQuit(string button, string scene, int bastion, string saved)
 	{
 		Story(5);
 		Stock(720, 1800, 3600);
@@ -315,7 +315,7 @@ public class LevelTests : ConsoleWatch
 	[Theory]
 	[InlineData("btnReplay", "1_story")]
 	[InlineData("btnQuit", "0_main_menu")]
-	public void Job19_VictoryOnTheLastLevelUnlocksSurvival(string button, string scene)
+	public void VictoryOnTheLastLevelUnlocksSurvival(string button, string scene)
 	{
 		Story(20);
 		Stock(2520, 6300, 12600);
@@ -329,7 +329,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job20_MenuSpeedsPausesResumesAndQuitsSaving()
+	public void MenuSpeedsPausesResumesAndQuitsSaving()
 	{
 		Story(5);
 		Play.Click("menu_speed");
@@ -364,7 +364,7 @@ public class LevelTests : ConsoleWatch
 	}
 
 	[Fact]
-	public void Job21_SurvivalLoopsWavesAtOnceWithGrowingLifeAndDefeatReplaysIt()
+	public void SurvivalLoopsWavesAtOnceWithGrowingLifeAndDefeatReplaysIt()
 	{
 		Play.Fresh("0_main_menu", Play.Save(21));
 		Play.Wait(1.5f);
